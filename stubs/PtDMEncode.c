@@ -1,0 +1,9 @@
+/* PtDMEncode.c: a replacement, for this machine, of the Windows library PtDMEncode.dll (DataMatrix);
+ * only the members that EncodeForm calls. */
+
+/* The Windows library needs this call only with a HASP dongle or as a trial version. This machine has
+ * neither: the key is taken and nothing is done with it. */
+void PtDMEncodeRegister(const char *KeyStr)
+{
+	(void)KeyStr;
+}
