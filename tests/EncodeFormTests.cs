@@ -1,7 +1,9 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
+using ZXing;
 
 // One class, so that xunit runs the tests one after another: each shows its own window.
 public class EncodeFormTests : IDisposable
@@ -25,6 +27,26 @@ public class EncodeFormTests : IDisposable
 		Directory.Delete(m_TempDir, true);
 	}
 
+	PictureBox BarPicBox => (PictureBox)m_Form.Controls["BarPicBox"];
+
+	// Types the text, presses the button and reads back the symbol that the picture box shows.
+	Result EncodeAndDecode(string buttonName, string text)
+	{
+		m_Form.Controls["StrTextBox"].Text = text;
+		((Button)m_Form.Controls[buttonName]).PerformClick();
+		return new BarcodeReader().Decode((Bitmap)BarPicBox.Image);
+	}
+
+	void AssertEncodes(string buttonName, BarcodeFormat format, string secondText)
+	{
+		foreach (string text in new[] { "Hello World!", secondText })
+		{
+			Result result = EncodeAndDecode(buttonName, text);
+			Assert.Equal(text, result?.Text);
+			Assert.Equal(format, result.BarcodeFormat);
+		}
+	}
+
 	[Fact]
 	public void StartShowsTheWindowAfterLoad()
 	{
@@ -32,6 +54,12 @@ public class EncodeFormTests : IDisposable
 		Assert.True(m_Form.Visible);
 		Assert.Equal("Encode", m_Form.Text);
 		Assert.Equal("Hello World!", m_Form.Controls["StrTextBox"].Text);
-		Assert.Null(((PictureBox)m_Form.Controls["BarPicBox"]).Image);
+		Assert.Null(BarPicBox.Image);
+	}
+
+	[Fact]
+	public void EncodePDF417ShowsTheText()
+	{
+		AssertEncodes("EncodePDF417Btn", BarcodeFormat.PDF_417, "PDF417: 0123456789 abc XYZ");
 	}
 }
