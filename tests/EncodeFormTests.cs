@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZXing;
@@ -47,6 +48,31 @@ public class EncodeFormTests : IDisposable
 		}
 	}
 
+	// Presses the button and closes the modal message box that it opens; returns the box's message.
+	string ClickClosingMessageBox(string buttonName)
+	{
+		string message = null;
+		using (Timer timer = new Timer { Interval = 100 })
+		{
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms)
+					if (open != m_Form)
+					{
+						// The text of Mono's message box form.
+						message = (string)open.GetType().GetField("msgbox_text",
+							BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+						timer.Stop();
+						open.Close();
+						return;
+					}
+			};
+			timer.Start();
+			((Button)m_Form.Controls[buttonName]).PerformClick();
+		}
+		return message;
+	}
+
 	[Fact]
 	public void StartShowsTheWindowAfterLoad()
 	{
@@ -61,5 +87,31 @@ public class EncodeFormTests : IDisposable
 	public void EncodePDF417ShowsTheText()
 	{
 		AssertEncodes("EncodePDF417Btn", BarcodeFormat.PDF_417, "PDF417: 0123456789 abc XYZ");
+	}
+
+	[Fact]
+	public void EncodeQRShowsTheText()
+	{
+		AssertEncodes("EncodeQRBtn", BarcodeFormat.QR_CODE, "QR Code: 0123456789 abc XYZ");
+	}
+
+	[Fact]
+	public void EncodeErrorKeepsTheShownSymbol()
+	{
+		EncodeAndDecode("EncodeQRBtn", "Hello World!");
+		Image shown = BarPicBox.Image;
+		// Too long for any QR Code symbol.
+		m_Form.Controls["StrTextBox"].Text = new string('a', 3000);
+		Assert.Equal("Encode error!", ClickClosingMessageBox("EncodeQRBtn"));
+		Assert.Same(shown, BarPicBox.Image);
+	}
+
+	[Fact]
+	public void SaveErrorLeavesTheBoxBlank()
+	{
+		Assert.NotNull(EncodeAndDecode("EncodePDF417Btn", "Hello World!"));
+		Directory.CreateDirectory("tempQRCode.bmp");
+		Assert.Equal("Save file error", ClickClosingMessageBox("EncodeQRBtn"));
+		Assert.Null(BarPicBox.Image);
 	}
 }
