@@ -96,6 +96,14 @@ public class EncodeFormTests : IDisposable
 	}
 
 	[Fact]
+	public void EncodeDataMatrixShowsTheText()
+	{
+		AssertEncodes("EncodeDataMatrixBtn", BarcodeFormat.DATA_MATRIX, "12345678901234567890");
+		// Square auto picks a square symbol, where an 8x32 rectangle would hold these digits.
+		Assert.Equal(BarPicBox.Image.Width, BarPicBox.Image.Height);
+	}
+
+	[Fact]
 	public void EncodeErrorKeepsTheShownSymbol()
 	{
 		EncodeAndDecode("EncodeQRBtn", "Hello World!");
