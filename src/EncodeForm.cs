@@ -454,8 +454,9 @@ public class EncodeForm : System.Windows.Forms.Form
 
         m_PDF417Encode.nDataLength = DataStr.Length;
         // Pins ba so the garbage collector cannot move it while the native encoder reads through
-        // pData; the pointer is not valid after this block.
-        fixed (byte* array = &ba[0])
+        // pData; the pointer is not valid after this block. An empty ba gives a null pointer, and the
+        // encoder refuses the empty data with an error.
+        fixed (byte* array = ba)
         {
             m_PDF417Encode.pData = array;
             result = PtPDF417Encode(ref m_PDF417Encode, ref m_image);
@@ -519,7 +520,7 @@ public class EncodeForm : System.Windows.Forms.Form
             ba[i] = (byte)(DataStr[i]);
 
         m_QREncode.nDataLength = DataStr.Length;
-        fixed (byte* array = &ba[0])
+        fixed (byte* array = ba)
         {
             m_QREncode.pData = array;
             result = PtQREncode(ref m_QREncode, ref m_image);
@@ -568,7 +569,7 @@ public class EncodeForm : System.Windows.Forms.Form
             ba[i] = (byte)(DataStr[i]);
 
         m_DMEncode.nDataLength = DataStr.Length;
-        fixed (byte* array = &ba[0])
+        fixed (byte* array = ba)
         {
             m_DMEncode.pData = array;
             result = PtDMEncode(ref m_DMEncode, ref m_image);

@@ -112,6 +112,11 @@ public class EncodeFormTests : IDisposable
 		m_Form.Controls["StrTextBox"].Text = new string('a', 3000);
 		Assert.Equal("Encode error!", ClickClosingMessageBox("EncodeQRBtn"));
 		Assert.Same(shown, BarPicBox.Image);
+		// An empty text box gives each library no data.
+		m_Form.Controls["StrTextBox"].Text = "";
+		foreach (string buttonName in new[] { "EncodePDF417Btn", "EncodeQRBtn", "EncodeDataMatrixBtn" })
+			Assert.Equal("Encode error!", ClickClosingMessageBox(buttonName));
+		Assert.Same(shown, BarPicBox.Image);
 	}
 
 	[Fact]
